@@ -171,7 +171,7 @@ namespace Torrimex.Navsuite.Common.ImageLoader
             {
                 // Every slot gets its own copy, and that copy is null if the resource cannot be
                 // found.
-                pageIcons[i] = ImageLoader.IL.GetBitmap(baseKey + ".PageBackgrounds.Background");
+                pageIcons[i] = ImageLoader.IL.GetBitmap(baseKey + ".PageBackgrounds.Background.JPG");
             }
         }
 
@@ -261,8 +261,7 @@ namespace Torrimex.Navsuite.Common.ImageLoader
                     break;
             }
 
-            // This key ends in ".JPG" while GetDefaultIcons asks for ".PageBackgrounds.Background"
-            // with no extension; resource names are case-sensitive.
+            // Resource names are case-sensitive, so the key ends in ".JPG" as the background does.
             Bitmap target = ImageLoader.IL.GetBitmap(baseKey + ".PageBackgrounds.Background.JPG");
 
             return ImageMerge.MergeImages(source, target, displayType);
