@@ -12,6 +12,9 @@ namespace Torrimex.Navsuite.Example
     /// </summary>
     public class Program
     {
+        /// <summary>
+        /// Prints each favourite page's icon size and the icon file written for it.
+        /// </summary>
         public static void Main()
         {
             Bitmap[] icons = PageIconController.GetPageIcons();
