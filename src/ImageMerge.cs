@@ -68,6 +68,15 @@ namespace Torrimex.Navsuite.Common.ImageLoader
                     break;
             }
 
+            // The layouts only read the copies, so they are released once the merge is done.
+            foreach (Bitmap copy in tmpBitmaps)
+            {
+                if (copy != null)
+                {
+                    copy.Dispose();
+                }
+            }
+
             return tmpBitmap;
         }
         
@@ -149,12 +158,12 @@ namespace Torrimex.Navsuite.Common.ImageLoader
             int imageHeight = tempBitmap.Height / 2;
 
             // The first source fills the whole height of the right half, while the other two each
-            // take one quarter of the target.
+            // take one quarter of the target. With odd widths the last column keeps the background.
             using (Bitmap imageOne = new Bitmap(mergeSource[0], new Size(imageWidth, tempBitmap.Height)))
             using (Bitmap imageTwo = new Bitmap(mergeSource[1], new Size(imageWidth, imageHeight)))
             using (Bitmap imageThree = new Bitmap(mergeSource[2], new Size(imageWidth, imageHeight)))
             {
-                for (int x = imageWidth; x < tempBitmap.Width; x++)
+                for (int x = imageWidth; x < imageWidth * 2; x++)
                 {
                     for (int y = 0; y < tempBitmap.Height; y++)
                     {

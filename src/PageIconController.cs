@@ -120,12 +120,12 @@ namespace Torrimex.Navsuite.Common.ImageLoader
 
             if (regenerateIcon)
             {
-                // Regenerate icon 
-                RegenerateIcons(pageIcons);
-                // If a save fails partway, the icons already built are replaced by defaults,
-                // though the files written before the failure stay on disk.
+                // If a build or a save fails partway, the icons already built are replaced by
+                // defaults, though the files written before the failure stay on disk.
                 try
                 {
+                    // Regenerate icon 
+                    RegenerateIcons(pageIcons);
                     SaveIcons(pageIcons);
                 }
                 catch (Exception)
@@ -170,7 +170,12 @@ namespace Torrimex.Navsuite.Common.ImageLoader
             for (int i = 0; i < pageIcons.Length; ++i)
             {
                 // Every slot gets its own copy, and that copy is null if the resource cannot be
-                // found.
+                // found; an icon already in the slot is released first.
+                if (pageIcons[i] != null)
+                {
+                    pageIcons[i].Dispose();
+                }
+
                 pageIcons[i] = ImageLoader.IL.GetBitmap(baseKey + ".PageBackgrounds.Background.JPG");
             }
         }
@@ -186,7 +191,7 @@ namespace Torrimex.Navsuite.Common.ImageLoader
             {
                 pageID = PageDataController.PageKey + Convert.ToString(i + 2).PadLeft(2, '0');
                 // GetPageDisplayType returns a nullable value, and .Value throws if a page has no
-                // display type; nothing here catches that.
+                // display type; RetrieveOrCreateIcons then falls back to the default icons.
                 pageIcons[i] = GenerateIcon(PageDataController.Instance.GetPageDisplayType(pageID).Value, 
                     PageDataController.Instance.GetPageApplications(pageID));
             }
@@ -211,9 +216,8 @@ namespace Torrimex.Navsuite.Common.ImageLoader
         public static void SaveIcon(string pageID, Bitmap pageIcon)
         {
             // The cached path and the page ID are joined by plain concatenation, so the folder
-            // path must end with a separator. Save with no format argument is relied on to write
-            // the .jpg files that RetrieveOrCreateIcons reads back.
-            pageIcon.Save(_iconPath + pageID + FILE_EXTENSION);
+            // path must end with a separator.
+            pageIcon.Save(_iconPath + pageID + FILE_EXTENSION, System.Drawing.Imaging.ImageFormat.Jpeg);
         }
 
         /// <summary>

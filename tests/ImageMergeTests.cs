@@ -29,6 +29,17 @@ namespace Torrimex.Navsuite.Common.ImageLoader.Tests
         }
 
         [Fact]
+        public void MergeImagesLeavesTheLastColumnOfAnOddWidthToTheBackground()
+        {
+            Bitmap[] sources = Layouts.Colours.Take(3).Select(c => Solid(c, 10, 10)).ToArray();
+
+            Bitmap merged = ImageMerge.MergeImages(sources, Solid(Layouts.Background, 121, 120), DisplayType.TwoSides);
+
+            Layouts.AssertColour(Layouts.Colours[0], merged.GetPixel(119, 60));
+            Layouts.AssertColour(Layouts.Background, merged.GetPixel(120, 60));
+        }
+
+        [Fact]
         public void MergeImagesGivesNullWithoutSourcesOrBackground()
         {
             Bitmap background = Solid(Layouts.Background, 120, 120);

@@ -69,14 +69,17 @@ namespace Torrimex.Navsuite.Common.ImageLoader.Tests
         }
 
         [Fact]
-        public void GetPageIconsGivesTheBackgroundInEverySlotWithoutPagesXml()
+        public void GetPageIconsGivesTheBackgroundInEverySlotWithoutPagesXmlOrOnAnError()
         {
             File.Delete(_pagesXml);
 
             Bitmap[] icons = PageIconController.GetPageIcons();
 
             Assert.NotSame(icons[0], icons[1]);
-            foreach (Bitmap icon in icons)
+
+            // A favourite page with no display type can't be built.
+            File.WriteAllText(_pagesXml, "<Pages><Page ID=\"Page02\"><Application>Media</Application></Page></Pages>");
+            foreach (Bitmap icon in icons.Concat(PageIconController.GetPageIcons()))
             {
                 Layouts.AssertColour(Layouts.Background, icon.GetPixel(60, 60));
             }
