@@ -205,10 +205,8 @@ namespace Torrimex.Navsuite.Common.ImageLoader
             // For a width of 120, the big image is 80 wide and is placed at x = 40, so it fills x
             // 40 to 119 and the small images fill x 0 to 39.
             int imageWidthBig = tempBitmap.Width * 2 / 3;
-            // The big image sits at an offset of Width/3 and is 2*Width/3 wide; when the width is
-            // not a multiple of 3, x + imageWidth can reach Width and SetPixel then throws, for
-            // example at a width of 121 (40 + 80 = 120 would be fine, but 121*2/3 = 80 and 80 + 40
-            // = 120, and at a width of 122 it is 81 + 40 = 121).
+            // The big image sits at an offset of Width/3 and is 2*Width/3 wide, which never passes
+            // Width; when the width is not a multiple of 3, the last column keeps the background.
             int imageHeightBig = tempBitmap.Height;
 
             using (Bitmap imageOne = new Bitmap(mergeSource[0], new Size(imageWidthBig, imageHeightBig)))
